@@ -9,7 +9,7 @@ public class gameMaster : MonoBehaviour
     /// </summary>
     public Vector2 lastCheckpoint;
 
-    void awake()
+    void Awake()
     {
         if (instance == null)
         {
