@@ -65,6 +65,11 @@ public class biscuitv2 : MonoBehaviour
 	}
 	void faceMouse()
 	{
+		mousePos = Input.mousePosition;
+		mousePos = Camera.main.ScreenToWorldPoint(mousePos);
+
+		// Local up points at the cursor, so the charged jump goes toward it.
+		transform.up = new Vector2(mousePos.x - transform.position.x, mousePos.y - transform.position.y);
 	}
 	void OnTriggerEnter2D(Collider2D other)
 	{
