@@ -48,7 +48,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
         public T GetComponentInChildren<T>() where T : class => transform.GetComponentInChildren<T>();
-        public bool CompareTag(string tag) => this.tag == tag;
 
         /// <summary>
         /// Calls the method of that name, private or public, on every script of this object.
@@ -69,7 +68,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public override string name
         {
@@ -77,7 +75,7 @@ namespace UnityEngine
             set => gameObject.name = value;
         }
 
-        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
+        public bool CompareTag(string tag) => gameObject.tag == tag;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 
         public T GetComponentInChildren<T>() where T : class =>
