@@ -55,12 +55,13 @@ public class ClimbingPlayer : MonoBehaviour
         {
             lastCheckpoint = other.transform.position;
         }
-	   // Any untagged trigger moves the body to the checkpoint and makes it kinematic.
+	   // Any untagged trigger moves the body to the checkpoint and makes it kinematic for 0.1 seconds.
 	   if (other.gameObject.tag == "Untagged")
         {
         	transform.position = lastCheckpoint;
 
         	GetComponent<Rigidbody2D>().isKinematic = true;
+        	StartCoroutine(resetPos());
         }
 	    } 
 

@@ -41,16 +41,18 @@ public class RuleTests : Level
     }
 
     [Fact]
-    public void ClimbingPlayer_UntaggedTriggerLeavesItKinematic()
+    public void ClimbingPlayer_UntaggedTriggerMovesItKinematicForATenthOfASecond()
     {
         var player = Make("Player", "Player");
         var body = player.AddComponent<Rigidbody2D>();
         player.AddComponent<ClimbingPlayer>().lastCheckpoint = new Vector2(3, 4);
 
         Touch("OnTriggerEnter2D", player, Make("fire"));
-        Frames(10);
+        Frames(4);
         Near(new Vector3(3, 4, 0), player.transform.position);
         Assert.True(body.isKinematic);
+        Host.Frame();
+        Assert.False(body.isKinematic);
     }
 
     [Fact]
