@@ -55,7 +55,7 @@ public class biscuitv2 : MonoBehaviour
 			{//moving down 
 				rb.velocity += Vector2.up * Physics2D.gravity.y * (fallMultiplier - 1) * Time.deltaTime;
 			}
-			else if (rb.velocity.y > 0 && !Input.GetKeyDown(KeyCode.Space))
+			else if (rb.velocity.y > 0 && !Input.GetKey(KeyCode.Space))
 			{//not moving down and not holding the space down
 				rb.velocity += Vector2.up * Physics2D.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime;
 			}

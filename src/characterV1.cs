@@ -71,13 +71,13 @@ public class characterV1 : MonoBehaviour
         }
 
             
-        // Falling adds gravity times fallMultiplier - 1. Rising adds lowJumpMultiplier - 1, except
-        // on the press frame, since the check is GetKeyDown.
+        // Falling adds gravity times fallMultiplier - 1. Rising adds lowJumpMultiplier - 1 while
+        // space is not held.
         if (rb.velocity.y < 0)//moving down 
         {
             rb.velocity += Vector2.up * Physics2D.gravity.y * (fallMultiplier - 1) * Time.deltaTime;
         }
-        else if (rb.velocity.y > 0 && !Input.GetKeyDown(KeyCode.Space))
+        else if (rb.velocity.y > 0 && !Input.GetKey(KeyCode.Space))
         {//not moving down and not holding the space down
             rb.velocity += Vector2.up * Physics2D.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime;
         }

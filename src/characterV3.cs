@@ -56,11 +56,10 @@ public class characterV3 : MonoBehaviour
         {
             rb.velocity += Vector2.up * Physics2D.gravity.y * (fallMultiplier - 1) * Time.deltaTime;
         }
-        else if (rb.velocity.y > 0 && !Input.GetKeyDown(KeyCode.Space))// if is not moving downward at all 
+        else if (rb.velocity.y > 0 && !Input.GetKey(KeyCode.Space))// if is not moving downward at all 
         //or is not pressing space (not holding space down
         {//not moving down and not holding the space down
-            // Rising adds lowJumpMultiplier - 1 of gravity, and since the check is GetKeyDown,
-            // holding space exempts only the press frame.
+            // Rising adds lowJumpMultiplier - 1 of gravity while space is not held.
             rb.velocity += Vector2.up * Physics2D.gravity.y * (lowJumpMultiplier - 1) * Time.deltaTime;
         }
 

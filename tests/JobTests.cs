@@ -77,6 +77,8 @@ public class JobTests : Level
         Host.Contact("OnTriggerStay2D", player, Make("Climbable", "Climbable"));
         Host.Frame(KeyCode.Space);
         Near(new Vector3(0, 8, 0), body.velocity);
+        Host.Frame(KeyCode.Space);
+        Assert.Equal(8 - 9.81f * 0.02f, body.velocity.y, 3);
         Touch("OnTriggerEnter2D", player, Make("Checkpoint", "Checkpoint", 3, 4));
         Assert.Equal(new Vector2(3, 4), gm.lastCheckpoint);
         Touch("OnCollisionEnter2D", player, Make("fire"));

@@ -19,7 +19,7 @@ public class RuleTests : Level
     }
 
     [Fact]
-    public void CharacterV1_ShapesFallsAndRisesButNotThePressFrame()
+    public void CharacterV1_ShapesFallsAndRisesUnlessSpaceIsHeld()
     {
         Label("deathText");
         Master();
@@ -37,7 +37,9 @@ public class RuleTests : Level
         Host.Frame(KeyCode.Space);
         Assert.Equal(8, body.velocity.y);
         Host.Frame(KeyCode.Space);
-        Assert.Equal(8 - 2 * 9.81f * 0.02f, body.velocity.y, 3);
+        Assert.Equal(8 - 9.81f * 0.02f, body.velocity.y, 3);
+        Host.Frame();
+        Assert.Equal(8 - 3 * 9.81f * 0.02f, body.velocity.y, 3);
     }
 
     [Fact]
