@@ -29,9 +29,8 @@ public class helicopterRotationTest : MonoBehaviour
             Cursor.visible = true;
         }
         rotY -= Input.GetAxis("Mouse Y") * sensitivity;
-        // Rotate is relative, so the body turns by the accumulated rotY every frame, while eyes
-        // take rotY as an absolute angle.
-        transform.Rotate(0, rotY, 0);
+        // The body turns by this frame's mouse movement, while eyes take rotY as an absolute angle.
+        transform.Rotate(0, -Input.GetAxis("Mouse Y") * sensitivity, 0);
         eyes.transform.localRotation = Quaternion.Euler(0, rotY, 0);
     }
 }

@@ -359,6 +359,6 @@ public class JobTests : Level
         Host.mouse = new Vector3(0, 10, 0);
         Frames(2);
         Near(Quaternion.Euler(0, -20, 0) * Vector3.forward, heli.eyes.transform.localRotation * Vector3.forward);
-        Near(Quaternion.Euler(0, -40, 0) * Vector3.forward, player.transform.forward);
+        Near(Quaternion.Euler(0, -20, 0) * Vector3.forward, player.transform.forward);
     }
 }
