@@ -32,6 +32,7 @@ public class KeyCounter : MonoBehaviour
            {
                 keyValue++;
                 transform.Translate(0, 0, 30);
+                GetComponent<Collider2D>().enabled = false;
            }
         }
 

@@ -302,16 +302,19 @@ public class JobTests : Level
     }
 
     [Fact]
-    public void KeyCounter_CountsTheKeyAndMovesItAway()
+    public void KeyCounter_CountsTheKeyOnceAndMovesItAway()
     {
         var keyText = Label("keyText");
         var key = Make("key1");
         key.AddComponent<KeyCounter>();
+        var player = Make("Player", "Player");
 
-        Touch("OnTriggerEnter2D", Make("Player", "Player"), key);
+        Touch("OnTriggerEnter2D", player, key);
         Assert.Equal(1, KeyCounter.keyValue);
         Near(new Vector3(0, 0, 30), key.transform.position);
         Assert.Equal("Keys:1", keyText.text);
+        Touch("OnTriggerEnter2D", player, key);
+        Assert.Equal(1, KeyCounter.keyValue);
     }
 
     [Fact]

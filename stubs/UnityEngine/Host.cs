@@ -52,6 +52,7 @@ namespace UnityEngine
             Step(Time.deltaTime);
             foreach (var (message, a, b) in contacts.ToArray())
             {
+                if (message.EndsWith("2D") && (Disabled(a) || Disabled(b))) continue;
                 a.SendMessage(message, With(message, b));
                 b.SendMessage(message, With(message, a));
             }
@@ -84,6 +85,8 @@ namespace UnityEngine
 
         static bool IsUnder(GameObject o, GameObject root) => o == root || o.transform.parent != null && IsUnder(o.transform.parent.gameObject, root);
         static bool IsKept(GameObject o) => o.kept || o.transform.parent != null && IsKept(o.transform.parent.gameObject);
+
+        static bool Disabled(GameObject o) => o.GetComponent<Collider2D>() is { enabled: false };
 
         static MonoBehaviour[] Behaviours() => scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 

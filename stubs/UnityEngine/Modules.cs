@@ -57,6 +57,10 @@ namespace UnityEngine
 
     public class Collider2D : Component
     {
+        /// <summary>
+        /// A disabled collider touches nothing: the host sends no 2D contact with its object.
+        /// </summary>
+        public bool enabled { get; set; } = true;
     }
 
     public class Collider : Component
