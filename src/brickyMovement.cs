@@ -17,12 +17,12 @@ public class brickyMovement : MonoBehaviour
         playerOrientation = 0;
     }
 
-    // Update is called once per frame
-    void Update()
+    void FixedUpdate()
     { 
     }
 
-    void FixedUpdate() 
+    // Update is called once per frame, so GetKeyDown sees every press
+    void Update() 
     {
         // Moves in local space by speed units per second along dir, outside the Rigidbody.
         transform.Translate(dir*speed*Time.deltaTime);
