@@ -10,8 +10,8 @@ public class biscuit : MonoBehaviour
         rb = GetComponent<Rigidbody2D>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step, so the thrust does not grow with the frame rate
+    void FixedUpdate()
     {
         faceMouse();
     }

@@ -34,11 +34,11 @@ public class characterV2 : MonoBehaviour
             myRigidbody = GetComponent<Rigidbody2D>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step, so the forces do not grow with the frame rate
+    void FixedUpdate()
     {
-        // x is overwritten from input each frame, so the sideways part of tilted thrust lasts one
-        // frame.
+        // x is overwritten from input each step, so the sideways part of tilted thrust lasts one
+        // step.
         rb.velocity = new Vector2(moveX * speed, gameObject.GetComponent<Rigidbody2D>().velocity.y);
         moveX = Input.GetAxis("Horizontal");
 

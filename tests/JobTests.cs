@@ -52,13 +52,12 @@ public class JobTests : Level
 
         Frames(2, KeyCode.D);
         Assert.Equal(5, body.velocity.x);
+        float falling = body.velocity.y;
         Host.Frame(KeyCode.Space);
-        float rising = body.velocity.y;
+        Assert.Equal(falling + (100 - 9.81f) * 0.02f, body.velocity.y, 3);
         Host.Frame(KeyCode.J);
-        Assert.Equal(rising + (100 - 9.81f) * 0.02f, body.velocity.y, 3);
-        Host.Frame(KeyCode.L);
         Assert.Equal(0.6f, body.angularVelocity, 3);
-        Host.Frame();
+        Host.Frame(KeyCode.L);
         Assert.Equal(0, body.angularVelocity, 3);
     }
 
