@@ -49,6 +49,7 @@ public class CollectCoin : MonoBehaviour
             Destroy(other.gameObject);
             counter++;
 
+            StopAllCoroutines();
             StartCoroutine(countUp());
 
             // countUp writes its message before its first yield, so setting "End" afterwards

@@ -93,6 +93,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public void StartCoroutine(IEnumerator routine) => Host.Run(this, routine);
+        public void StopAllCoroutines() => Host.routines.RemoveAll(r => r.owner == this);
     }
 
     public class WaitForSeconds

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<Object> destroyed = new List<Object>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double until)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine, double until)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
         static readonly List<(string message, GameObject a, GameObject b)> contacts = new List<(string, GameObject, GameObject)>();
         static double time;
 
